@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Cyleno.Setup.Common.Foundation;
 
-namespace Cyleno.Setup.EMSetup
+namespace Cyleno.Setup.EMSetup.Foundation
 {
     /// <summary>
     /// Defaults are offered only when every configurator reports it is available. Configure runs

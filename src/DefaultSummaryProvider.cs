@@ -2,7 +2,7 @@ using System;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.EMSetup.Properties;
 
-namespace Cyleno.Setup.EMSetup
+namespace Cyleno.Setup.EMSetup.Foundation
 {
     /// <summary>
     /// Shows the values the default configurators would apply, without reading properties, and
