@@ -43,11 +43,6 @@ namespace Cyleno.Setup.Common.Foundation
             set { m_selected[product] = value; }
         }
 
-        public int ProductCount
-        {
-            get { return m_selected.Length; }
-        }
-
         public bool Modify { get; set; }
         public bool Repair { get; set; }
         public bool Upgrade { get; set; }
