@@ -51,11 +51,16 @@ namespace EMSetup.Tests
                 Assert.True(page.IsDialogEnabled());
                 Assert.False(host.NextEnabled);
 
-                TestHost.Find<TextBox>(page, "tbLicFilePath").Text = "/tmp/em.lic";
+                host.FileToOpen = Path.Combine(Path.GetTempPath(), "em.lic");
+                File.WriteAllText(host.FileToOpen, "licence");
+                host.Dismissing(() => { TestHost.Find<Button>(page, "btnLicFileBrowse").PerformClick(); return true; });
+                Assert.True(host.NextEnabled);
+
                 Assert.False(host.Next(page));
                 Assert.Single(host.Messages);
-                Assert.Equal("/tmp/em.lic", host.Property("WebLicFile"));
+                Assert.Equal(host.FileToOpen, host.Property("WebLicFile"));
                 Assert.Equal("1", host.Property("REGISTRYLICENSEEXTRACTED"));
+                File.Delete(host.FileToOpen);
             }
         }
 

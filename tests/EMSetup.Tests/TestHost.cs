@@ -22,6 +22,7 @@ namespace EMSetup.Tests
         public readonly EMDialogEngine Engine = new EMDialogEngine();
         public readonly VmDialogEngineParameter Parameter;
         public readonly List<string> Messages = new List<string>();
+        public string FileToOpen;
         public bool NextEnabled = true;
         public NextButtonMode NextMode;
 
@@ -70,7 +71,8 @@ namespace EMSetup.Tests
         public string Property(string name) => Engine.GetPropertyValue(name);
 
         /// <summary>
-        /// Runs the action, closing each message box it shows and keeping its text.
+        /// Runs the action, closing each message box it shows and keeping its text, and answering
+        /// an open-file dialog with FileToOpen.
         /// </summary>
         public T Dismissing<T>(Func<T> action)
         {
@@ -82,6 +84,11 @@ namespace EMSetup.Tests
                     {
                         Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                         box.Close();
+                    }
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
+                    {
+                        dialog.Controls.OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.Text == "").Text = FileToOpen;
+                        dialog.Controls.OfType<Button>().Single(button => button.Text == "Open").PerformClick();
                     }
                 };
                 timer.Start();
