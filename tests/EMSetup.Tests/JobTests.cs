@@ -206,6 +206,10 @@ namespace EMSetup.Tests
 
                 Assert.True(host.Next(page));
                 Assert.Equal(folder, host.Property("CatalogPath"));
+                host.Dismissing(() => { TestHost.Find<Button>(page, "btnCalatogChange").PerformClick(); return true; });
+                Assert.True(host.Next(page));
+                Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), host.Property("CatalogPath"));
+
                 page.SetDialogData(new List<object> { "VBRCatalog" });
                 Assert.False(host.Next(page));
                 Assert.Single(host.Messages);

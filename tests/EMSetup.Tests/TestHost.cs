@@ -72,7 +72,7 @@ namespace EMSetup.Tests
 
         /// <summary>
         /// Runs the action, closing each message box it shows and keeping its text, and answering
-        /// an open-file dialog with FileToOpen.
+        /// an open-file dialog with FileToOpen and a folder dialog with its first folder.
         /// </summary>
         public T Dismissing<T>(Func<T> action)
         {
@@ -87,6 +87,13 @@ namespace EMSetup.Tests
                     }
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
                     {
+                        TreeView folders = dialog.Controls.OfType<TreeView>().SingleOrDefault();
+                        if (folders != null)
+                        {
+                            folders.SelectedNode = folders.Nodes[0];
+                            dialog.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                            continue;
+                        }
                         dialog.Controls.OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.Text == "").Text = FileToOpen;
                         dialog.Controls.OfType<Button>().Single(button => button.Text == "Open").PerformClick();
                     }
