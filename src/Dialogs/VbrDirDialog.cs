@@ -96,6 +96,7 @@ namespace Cyleno.Setup.EMSetup.Dialogs
                     cycleResultDialog = false;
                 }
             }
+            folderBrowseDlg.Dispose();
         }
 
         public WizardPage GetWizardPage()
