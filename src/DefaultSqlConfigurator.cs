@@ -89,7 +89,7 @@ namespace Cyleno.Setup.EMSetup
         /// </summary>
         private bool IsInstalledInstanceValid()
         {
-            using (VmMsiInstall msiInstall = m_dialogEngineParameter.PackageHandleProvider.GetInstallHandle(1))
+            using (VmMsiInstall msiInstall = m_dialogEngineParameter.PackageHandleProvider.GetInstallHandle((int)VbrEmComponents.VBREM))
             {
                 msiInstall.SetProperty(EMSetupConstants.Properties.WebServiceAccountType, EMSetupConstants.AccountTypeLocalSystem);
                 msiInstall.SetProperty(EMSetupConstants.Properties.WebSqlSrv, m_instanceName);

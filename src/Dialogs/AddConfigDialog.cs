@@ -220,7 +220,7 @@ namespace Cyleno.Setup.EMSetup.Dialogs {
         {
             // The install handle is disposed at the end of the using block, including on the early
             // false return.
-            using (VmMsiInstall msi = m_dialogEngineParam.PackageHandleProvider.GetInstallHandle(1))
+            using (VmMsiInstall msi = m_dialogEngineParam.PackageHandleProvider.GetInstallHandle((int)VbrEmComponents.VBREM))
             {
                 msi.SetProperty(Constants.CertificateCheckProperty, thumbprint);
                 msi.DoAction(Constants.CertificateCheckAction);

@@ -122,7 +122,7 @@ namespace Cyleno.Setup.EMSetup.Dialogs
             {
                 case 0:
                     break;
-                case 1:
+                case (int)VbrEmComponents.VBREM:
                     result = "VBREM_CredUI";
                     break;
                 default:
