@@ -98,12 +98,12 @@ namespace Cyleno.Setup.EMSetup
                 oList = new List<object>
                             {
                                 EMSetupConstants.Defaults.SqlInstanceName,
-                                String.Compare(m_propertyHandler.Get(EMSetupConstants.Properties.WebServiceAccountType), "1") == 0,
+                                String.Compare(m_propertyHandler.Get(EMSetupConstants.Properties.WebServiceAccountType), EMSetupConstants.AccountTypeLocalSystem) == 0,
                             };
                 // With SQL authentication on, the SQL login is passed; otherwise the web service
                 // account credentials are passed, and these stay empty when the account defaults
                 // are used.
-                if ( String.Compare( m_propertyHandler.Get( EMSetupConstants.Properties.WebSqlAuth ), "1" ) == 0 )
+                if ( String.Compare( m_propertyHandler.Get( EMSetupConstants.Properties.WebSqlAuth ), EMSetupConstants.SqlAuthEnabled ) == 0 )
                 {
                     oList.Add(true);
                     oList.Add(m_propertyHandler.Get(EMSetupConstants.Properties.WebSqlUser));

@@ -82,8 +82,8 @@ namespace Cyleno.Setup.EMSetup.Dialogs
                 // The lookup result is shown back in the control, and the properties use the
                 // control's Username after this.
                 m_credentialsInput.Text = actualUsername;
-                m_propertyHandler.Add("WebServiceAccountType", "2");
-                m_propertyHandler.Add("CatalogSrvAccountType", "2");
+                m_propertyHandler.Add("WebServiceAccountType", EMSetupConstants.AccountTypeCustom);
+                m_propertyHandler.Add("CatalogSrvAccountType", EMSetupConstants.AccountTypeCustom);
                 m_propertyHandler.Add("WebServiceUser", m_credentialsInput.Username);
                 m_propertyHandler.Add("WebServicePwd", m_credentialsInput.Password);
                 m_propertyHandler.Add("CatalogServiceUser", m_credentialsInput.Username);
@@ -104,8 +104,8 @@ namespace Cyleno.Setup.EMSetup.Dialogs
         /// </summary>
         private void ProcessLocalSystemAccount()
         {
-            m_propertyHandler.Add("WebServiceAccountType", "1");
-            m_propertyHandler.Add("CatalogSrvAccountType", "1");
+            m_propertyHandler.Add("WebServiceAccountType", EMSetupConstants.AccountTypeLocalSystem);
+            m_propertyHandler.Add("CatalogSrvAccountType", EMSetupConstants.AccountTypeLocalSystem);
             m_propertyHandler.Add("WebServiceUser", String.Empty);
             m_propertyHandler.Add("WebServicePwd", String.Empty);
             m_propertyHandler.Add("CatalogServiceUser", String.Empty);

@@ -96,7 +96,7 @@ namespace Cyleno.Setup.EMSetup.Dialogs
 
         private void ProcessAuthProperties(SqlSettings sqlSettings)
         {
-            this.m_propertyHandler.Add("WebSqlAuth", sqlSettings.IsSqlAuth ? "1" : "0");
+            this.m_propertyHandler.Add("WebSqlAuth", sqlSettings.IsSqlAuth ? EMSetupConstants.SqlAuthEnabled : EMSetupConstants.SqlAuthDisabled);
             this.m_propertyHandler.Add("WebSqlUser", (string) sqlSettings.SqlUser);
             this.m_propertyHandler.Add("WebSqlPwd", (string) sqlSettings.SqlPassword);
         }
