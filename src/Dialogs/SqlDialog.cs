@@ -86,8 +86,8 @@ namespace Cyleno.Setup.EMSetup.Dialogs
         {
             this.m_dialogEngineParam.SettingsHandler.Add("Sql2012Sp4Or2016Sp2", sqlSettings.IsNewSqlInstallation);
 
-            this.m_propertyHandler.Add("WebSqlDB", (string) sqlSettings.Database);
-            this.m_propertyHandler.Add("WebSqlSrv", (string)sqlSettings.Instance);
+            this.m_propertyHandler.Add("WebSqlDB", sqlSettings.Database);
+            this.m_propertyHandler.Add("WebSqlSrv", sqlSettings.Instance);
 
             // For a new SQL installation there is no instance to check yet, so the custom check is
             // skipped and the page passes.
@@ -97,8 +97,8 @@ namespace Cyleno.Setup.EMSetup.Dialogs
         private void ProcessAuthProperties(SqlSettings sqlSettings)
         {
             this.m_propertyHandler.Add("WebSqlAuth", sqlSettings.IsSqlAuth ? EMSetupConstants.SqlAuthEnabled : EMSetupConstants.SqlAuthDisabled);
-            this.m_propertyHandler.Add("WebSqlUser", (string) sqlSettings.SqlUser);
-            this.m_propertyHandler.Add("WebSqlPwd", (string) sqlSettings.SqlPassword);
+            this.m_propertyHandler.Add("WebSqlUser", sqlSettings.SqlUser);
+            this.m_propertyHandler.Add("WebSqlPwd", sqlSettings.SqlPassword);
         }
 
         public void DialogAction() {}
