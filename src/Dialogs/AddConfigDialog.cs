@@ -47,8 +47,9 @@ namespace Cyleno.Setup.EMSetup.Dialogs {
             if (GeneralUtilProvider.GetOSVersion() == OSVersion.WIN_XP_2003)
             {
                 _checkBoxEnforceTls12.Visible = false;
-                // Unchecking as well as hiding matters because line 545 writes the property from
-                // Checked, so this OS always gets "0" instead of the designer default of checked.
+                // Unchecking as well as hiding matters because IsDialogPropertiesValid writes the
+                // property from Checked, so this OS always gets "0" instead of the designer default
+                // of checked.
                 _checkBoxEnforceTls12.Checked = false; // do not specify property
                 _labelEnforceTls12.Visible = false;
             }
